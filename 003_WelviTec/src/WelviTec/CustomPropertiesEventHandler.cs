@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 using System.Xml;
-using Microsoft.ContentManagement.Hosting;
 using Microsoft.ContentManagement.WebControls;
 using Microsoft.ContentManagement.Publishing;
 using Microsoft.ContentManagement.Publishing.Extensions.Placeholders;

@@ -12,7 +12,6 @@ namespace DrabeRen.Console
 	using Microsoft.ContentManagement.Publishing.Extensions.Placeholders;
 	using Microsoft.ContentManagement.WebControls;
 	using Microsoft.ContentManagement.WebControls.ConsoleControls;
-	using Microsoft.ContentManagement.Security;
 
 	/// <summary>
 	///	Summary description for Console.

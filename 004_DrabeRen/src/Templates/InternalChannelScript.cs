@@ -11,7 +11,6 @@ using Microsoft.ContentManagement.Publishing;
 using Microsoft.ContentManagement.WebControls;
 using Microsoft.ContentManagement.WebControls.Design;
 
-using MCMS.Resources;
 
 	/// <summary>
 	///		Summary description for InternalChannelScript.

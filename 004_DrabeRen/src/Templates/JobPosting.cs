@@ -12,7 +12,6 @@ using Microsoft.ContentManagement.Publishing.Extensions.Placeholders;
 using Microsoft.ContentManagement.WebControls;
 using Microsoft.ContentManagement.WebControls.Design;
 
-using MCMS.Resources;
 
 	/// <summary>
 	///		Summary description for JobPosting.

@@ -9,8 +9,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Microsoft.ContentManagement.Publishing;
-using Microsoft.ContentManagement.Security;
-using Microsoft.ContentManagement.Security.Authentication;
 using Microsoft.ContentManagement.WebControls;
 using Microsoft.ContentManagement.WebControls.Design;	
 using Microsoft.ContentManagement.SharePoint.WebControls;
