@@ -49,11 +49,21 @@ CONF
 case "${1:-}" in
 	start)
 		serve 8080 9000
-		echo "Serving on http://127.0.0.1:8080 (Ctrl-C stops):"
-		echo "  http://127.0.0.1:8080/cms/Templates/ExternalChannelScript.aspx"
-		echo "  http://127.0.0.1:8080/cms/Templates/InternalChannelScript.aspx?channel=/Channels/CmsSharePointConnector/Internal/"
-		echo "  http://127.0.0.1:8080/drabe/Templates/InternalChannelScript.aspx?channel=/Channels/DrabeRen/"
-		echo "  http://127.0.0.1:8080/drabe/Templates/JobPosting.aspx?posting=/Channels/TelneLix/JobPostings/SeniorEngineer&mode=PresentationUnpublished"
+		echo "Serving on http://127.0.0.1:8080 (Ctrl-C stops); add &mode=PresentationUnpublished for the console:"
+		while read -r page; do
+			echo "  http://127.0.0.1:8080$page"
+		done <<PAGES
+/cms/Templates/ExternalChannelScript.aspx?channel=/Channels/CmsSharePointConnector/External/
+/cms/Templates/ExternalNews.aspx?posting=/Channels/CmsSharePointConnector/External/CompanyNews
+/cms/Templates/ExternalPressRelease.aspx?posting=/Channels/CmsSharePointConnector/External/PressKit
+/cms/Templates/InternalChannelScript.aspx?channel=/Channels/CmsSharePointConnector/Internal/
+/cms/Templates/InternalNews.aspx?posting=/Channels/CmsSharePointConnector/Internal/StaffNews
+/cms/Templates/InternalPressRelease.aspx?posting=/Channels/CmsSharePointConnector/Internal/PartnerRelease
+/drabe/Templates/InternalChannelScript.aspx?channel=/Channels/TelneLix/
+/drabe/Templates/JobPosting.aspx?posting=/Channels/TelneLix/JobPostings/SeniorEngineer
+/drabe/Templates/PressRelease.aspx?posting=/Channels/TelneLix/News/Results
+/drabe/Templates/PressReleaseDoc.aspx?posting=/Channels/TelneLix/News/AnnualReport
+PAGES
 		wait
 		;;
 	test)

@@ -207,7 +207,7 @@ namespace Tests
 			export.Load(file);
 			XmlElement root = export.DocumentElement;
 			Assert.Equal("SeniorEngineer", root.GetAttribute("name"));
-			Assert.Equal("Senior Engineer &lt;Dublin&gt;", root.GetAttribute("displayName"));
+			Assert.Equal("Senior Engineer (R&amp;D)", root.GetAttribute("displayName"));
 			Assert.Equal("Engineering", root["division"].InnerText);
 			Assert.Equal("Americas", root["geography"].InnerText);
 			Assert.Equal("Technical", root["jobCategory"].InnerText);
@@ -241,7 +241,7 @@ namespace Tests
 			PostingCollection copies = SiteUtils.GetChannel("/Channels/DrabeRen/JobPostings/").Postings;
 			Assert.Equal(1, copies.Count);
 			Posting copy = copies["SeniorEngineer"];
-			Assert.Equal("Senior Engineer <Dublin>", copy.DisplayName);
+			Assert.Equal("Senior Engineer (R&D)", copy.DisplayName);
 			Assert.Equal("/Templates/DrabeRen/Internal Content/Job Posting", copy.Template.Path);
 			Assert.Equal(PostingState.Approved, copy.State);
 			Assert.Equal("Dublin", copy.CustomProperties["Location"].Value);

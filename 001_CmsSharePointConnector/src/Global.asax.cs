@@ -40,14 +40,6 @@ namespace CmsSharePointConnector
 		{
 		}
 				
-		/// <summary>
-		/// This handler is empty; the resource managers are created in Application_OnStart.
-		/// </summary>
-		protected void Application_Start(Object sender, EventArgs e)
-		{
-
-		}
-
 		protected void Session_Start(Object sender, EventArgs e)
 		{
 

@@ -68,16 +68,6 @@ namespace DrabeRen
 		#region ASP.NET Event Handlers
 
 		/// <summary>
-		/// ASP.NET binds this handler by its name, so renaming it or changing its signature
-		/// silently detaches it. It currently does nothing, and the shared text stores are
-		/// registered in Application_OnStart instead.
-		/// </summary>
-		protected void Application_Start(Object sender, EventArgs e)
-		{
-
-		}
-
-		/// <summary>
 		/// This handler runs once for each new session, before any handler that reads session data.
 		/// It is currently empty.
 		/// </summary>
