@@ -122,7 +122,11 @@ namespace DrabeRen
 		/// </summary>
 		protected void CmsPosting_Approved(Object sender, ChangedEventArgs e)
 		{
-
+			if (TelneLix.PublishingEvents.IsApproved(sender, e))
+			{
+				TelneLix.PublishingEvents.SyndicateJobPostings(sender, e);
+				TelneLix.PublishingEvents.CrossPostToIntranet(sender, e);
+			}
 		}
 
 		/// <summary>
@@ -309,7 +313,7 @@ namespace DrabeRen
 		/// </summary>
 		protected void CmsPosting_Submitting(Object sender, ChangingEventArgs e)
 		{
-
+			TelneLix.PublishingEvents.SyncCustomProperties(sender, e);
 		}
 		#endregion CMS Posting Event Handlers
 
