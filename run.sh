@@ -63,6 +63,8 @@ case "${1:-}" in
 /drabe/Templates/JobPosting.aspx?posting=/Channels/TelneLix/JobPostings/SeniorEngineer
 /drabe/Templates/PressRelease.aspx?posting=/Channels/TelneLix/News/Results
 /drabe/Templates/PressReleaseDoc.aspx?posting=/Channels/TelneLix/News/AnnualReport
+/examples/Default.aspx?posting=/Channels/TelneLix/Cultures/en-us/Welcome
+/examples/Default.aspx?posting=/Channels/Examples/BadSize
 PAGES
 		wait
 		;;
