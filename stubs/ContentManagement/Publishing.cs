@@ -485,11 +485,6 @@ namespace Microsoft.ContentManagement.Publishing
 			get { return list.Find(delegate(CustomProperty p) { return p.Name == name; }); }
 		}
 
-		public int Count
-		{
-			get { return list.Count; }
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			return list.GetEnumerator();
@@ -499,11 +494,6 @@ namespace Microsoft.ContentManagement.Publishing
 	public abstract class Placeholder
 	{
 		internal XmlElement Node;
-
-		public string Name
-		{
-			get { return Node.GetAttribute("name"); }
-		}
 	}
 
 	public class PlaceholderCollection
