@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
-using System.Web;
 using Xunit;
 
 namespace Tests
@@ -33,7 +32,7 @@ namespace Tests
 		{
 			System.Collections.Specialized.NameValueCollection form = new System.Collections.Specialized.NameValueCollection();
 			foreach (Match input in Regex.Matches(page, "<input type=\"hidden\" name=\"(__\\w+)\" id=\"\\w+\" value=\"([^\"]*)\""))
-				form[input.Groups[1].Value] = HttpUtility.HtmlDecode(input.Groups[2].Value);
+				form[input.Groups[1].Value] = WebUtility.HtmlDecode(input.Groups[2].Value);
 			form["__EVENTTARGET"] = target;
 			for (int i = 0; i < fields.Length; i += 2)
 				form[fields[i]] = fields[i + 1];
