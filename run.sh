@@ -41,7 +41,7 @@ CONF
 	nginx -c "$root/run/nginx-$1.conf" &
 	pids+=($!)
 	for _ in $(seq 60); do
-		curl -s -o /dev/null "http://127.0.0.1:$1/drabe/" && break
+		curl -sf -o /dev/null "http://127.0.0.1:$1/drabe/Templates/InternalChannelScript.aspx?channel=/Channels/TelneLix/" && break
 		sleep 1
 	done
 }
