@@ -15,7 +15,6 @@ namespace Tests
 	/// <summary>A request in this process on a fresh test copy of the seed content.</summary>
 	public static class TestRequest
 	{
-		public static readonly string ContentFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "test-content.xml");
 		public const string Job = "/Channels/TelneLix/JobPostings/SeniorEngineer";
 
 		/// <summary>
@@ -33,7 +32,7 @@ namespace Tests
 
 		public static void FreshContent()
 		{
-			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.xml"), ContentFile, true);
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.xml"), CmsContext.ContentFile, true);
 		}
 
 		public static HttpResponse Start(string query, string language = null)
@@ -219,10 +218,10 @@ namespace Tests
 		public void SyndicateJobPostingsWritesNothingWhenACustomPropertyIsMissing()
 		{
 			XmlDocument content = new XmlDocument();
-			content.Load(TestRequest.ContentFile);
+			content.Load(CmsContext.ContentFile);
 			XmlNode location = content.SelectSingleNode("//template[@path='/Templates/TelneLix/External Content/Job Posting']/customProperty[@name='Location']");
 			location.ParentNode.RemoveChild(location);
-			content.Save(TestRequest.ContentFile);
+			content.Save(CmsContext.ContentFile);
 			Reload();
 			Directory.CreateDirectory(Export);
 			Posting job = TestRequest.Posting(TestRequest.Job);
