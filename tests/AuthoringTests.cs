@@ -34,6 +34,7 @@ namespace Tests
 			Assert.Contains("mode=PresentationUnpublished&amp;CATID=a&amp;b\">CreateNewPageAction</a>", connector);
 			Assert.Contains("%2fExternal%2fProducts%2f&amp;CATID=a%26b\"", connector);
 			string intranet = Site.Get(Unpublished + "&CATID=a%26b");
+			Assert.Contains("mode=AuthoringReedit&amp;CATID=a%26b\">SwitchToAuthoringReeditAction</a>", intranet);
 			foreach (string action in new[] { "CreateNewPageAction", "CreateConnectedPageAction", "GoToConnectedAction", "CopyAction", "MoveAction" })
 				Assert.Contains("mode=PresentationUnpublished&amp;CATID=a%26b\">" + action + "</a>", intranet);
 			string exit = Click("/cms/Templates/ExternalNews.aspx?posting=/Channels/CmsSharePointConnector/External/CompanyNews&mode=AuthoringReedit&CATID=7", "AuthoringReeditSaveAndExitAction1");

@@ -27,17 +27,49 @@ namespace Tests
 			}
 		}
 
-		/// <summary>Like a click on a postback link: the page's form fields with the event target set.</summary>
+		/// <summary>
+		/// Like a click on a postback link: the page's form as a browser sends it (every named input, text area
+		/// and selected option that is not disabled) with the event target set, then the given fields over it.
+		/// </summary>
 		public static string PostBack(string url, string page, string target, params string[] fields)
 		{
 			System.Collections.Specialized.NameValueCollection form = new System.Collections.Specialized.NameValueCollection();
-			foreach (Match input in Regex.Matches(page, "<input type=\"hidden\" name=\"(__\\w+)\" id=\"\\w+\" value=\"([^\"]*)\""))
-				form[input.Groups[1].Value] = WebUtility.HtmlDecode(input.Groups[2].Value);
+			string body = Regex.Match(page, "<form\\b.*?</form>", RegexOptions.Singleline).Value;
+			foreach (Match control in Regex.Matches(body, "<input\\b([^>]*)>|<textarea\\b([^>]*)>(.*?)</textarea>|<select\\b([^>]*)>(.*?)</select>", RegexOptions.Singleline))
+			{
+				string attributes = control.Groups[1].Value + control.Groups[2].Value + control.Groups[4].Value;
+				string name = Attribute(attributes, "name");
+				if (name == null || Regex.IsMatch(attributes, "\\sdisabled\\b"))
+					continue;
+				if (control.Groups[3].Success)
+					form[name] = WebUtility.HtmlDecode(Regex.Replace(control.Groups[3].Value, "^\\r?\\n", ""));
+				else if (control.Groups[5].Success)
+				{
+					MatchCollection options = Regex.Matches(control.Groups[5].Value, "<option\\b([^>]*)>(.*?)</option>", RegexOptions.Singleline);
+					foreach (Match option in options)
+						if (Regex.IsMatch(option.Groups[1].Value, "\\sselected\\b") || form[name] == null)
+							form[name] = WebUtility.HtmlDecode(Attribute(option.Groups[1].Value, "value") ?? option.Groups[2].Value);
+				}
+				else
+				{
+					string type = (Attribute(attributes, "type") ?? "text").ToLowerInvariant();
+					if ((type == "checkbox" || type == "radio") && !Regex.IsMatch(attributes, "\\schecked\\b"))
+						continue;
+					if (type != "submit" && type != "button" && type != "image" && type != "reset" && type != "file")
+						form[name] = WebUtility.HtmlDecode(Attribute(attributes, "value") ?? (type == "checkbox" || type == "radio" ? "on" : ""));
+				}
+			}
 			form["__EVENTTARGET"] = target;
 			for (int i = 0; i < fields.Length; i += 2)
 				form[fields[i]] = fields[i + 1];
 			using (WebClient client = new WebClient())
 				return System.Text.Encoding.UTF8.GetString(client.UploadValues(Environment.GetEnvironmentVariable("SITE_URL") + url, form));
+		}
+
+		private static string Attribute(string attributes, string name)
+		{
+			Match value = Regex.Match(attributes, "\\s" + name + "=\"([^\"]*)\"");
+			return value.Success ? value.Groups[1].Value : null;
 		}
 	}
 

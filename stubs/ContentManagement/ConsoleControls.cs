@@ -68,7 +68,7 @@ namespace Microsoft.ContentManagement.WebControls.ConsoleControls
 
 		protected override string NavigateUrl
 		{
-			get { return CurrentItemUrl(mode); }
+			get { return CmsHttpContext.Current.AddPropagated(CurrentItemUrl(mode)); }
 		}
 	}
 
