@@ -181,6 +181,16 @@ namespace Tests
 			Assert.Equal("Sales", job.CustomProperties["Division"].Value);
 			Assert.Equal("R-1001", job.CustomProperties["Requisition"].Value);
 			Assert.Equal("Engineering", TestRequest.Posting("/Channels/DrabeRen/JobPostings/SeniorEngineer").CustomProperties["Division"].Value);
+
+			// From a request on another posting, a property the placeholder lacks keeps the job's own value.
+			TestRequest.Start("posting=" + HttpUtility.UrlEncode("/Channels/DrabeRen/JobPostings/SeniorEngineer"));
+			job = TestRequest.Posting(TestRequest.Job);
+			((Microsoft.ContentManagement.Publishing.Extensions.Placeholders.XmlPlaceholder)job.Placeholders["Custom Properties"]).XmlAsString = "<customProperties><Division>Marketing</Division></customProperties>";
+			PublishingEvents.SyncCustomProperties(job, new ChangingEventArgs(job, CmsHttpContext.Current));
+			Reload();
+			job = TestRequest.Posting(TestRequest.Job);
+			Assert.Equal("Marketing", job.CustomProperties["Division"].Value);
+			Assert.Equal("Europe", job.CustomProperties["Geography"].Value);
 		}
 
 		[Fact]

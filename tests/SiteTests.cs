@@ -135,6 +135,14 @@ namespace Tests
 			Assert.Matches("Salary</td><td [^>]*>Competitive</td>", page);
 			Assert.Contains("<p>Design & build <b>services</b>.</p>", page);
 			Assert.Contains("<p>Own the build.</p>", page);
+
+			// Markup in a job detail is shown as text.
+			string file = Path.Combine(Environment.GetEnvironmentVariable("REPO_ROOT"), "run/content.xml");
+			System.Xml.XmlDocument content = new System.Xml.XmlDocument();
+			content.Load(file);
+			content.SelectSingleNode("//posting[@guid='{6F1C2A10-0004-4000-8000-000000000001}']/placeholder[@name='Job Details']").InnerText = "<jobDetails><Hours>&lt;i&gt;Full&lt;/i&gt; time &amp;amp; more</Hours></jobDetails>";
+			content.Save(file);
+			Assert.Matches("Hours</td><td [^>]*>&lt;i&gt;Full&lt;/i&gt; time &amp; more</td>", Site.Get("/drabe/Templates/JobPosting.aspx?posting=/Channels/DrabeRen/JobPostings/SeniorEngineer"));
 		}
 
 		[Fact]

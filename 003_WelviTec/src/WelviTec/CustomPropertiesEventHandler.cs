@@ -31,25 +31,25 @@ namespace WelviTec
                     xmlStore.LoadXml(placeholder.XmlAsString);
                     foreach (CustomProperty prop in updatedPosting.CustomProperties)
                     {
-                        prop.Value =  GetFromXml(xmlStore, prop.Name);
+                        prop.Value =  GetFromXml(xmlStore, updatedPosting, prop.Name);
                     }
                 }
                 cmsContext.CommitAll();
             }
         }
 
-        private static string GetFromXml(XmlDocument propXmlDoc, string propName)
+        private static string GetFromXml(XmlDocument propXmlDoc, Posting posting, string propName)
         {
             string key = propName.Replace(" ", "");
             XmlNodeList existingElements = propXmlDoc.GetElementsByTagName(key);
             if (existingElements.Count <= 0)
             {
-                return ((ChannelItem)CmsHttpContext.Current.Posting).CustomProperties[propName].Value;
+                return posting.CustomProperties[propName].Value;
             }
             XmlElement thisPropElement = existingElements[0] as XmlElement;
             if (thisPropElement == null)
             {
-                return ((ChannelItem)CmsHttpContext.Current.Posting).CustomProperties[propName].Value;
+                return posting.CustomProperties[propName].Value;
             }
             return HttpUtility.HtmlDecode(thisPropElement.InnerText);
         }

@@ -72,7 +72,7 @@ namespace WelviTec
                     if (jobElement != null)
                     {
                         string name = jobElement.Name;
-                        string value = jobElement.InnerText;
+                        string value = HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(jobElement.InnerText));
                         AddPropertyForPresentation(presentationTable, name, value);
                     }
                 }
