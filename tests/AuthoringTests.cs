@@ -95,7 +95,7 @@ namespace Tests
 				Assert.Equal(values[i], root[fields[i]].InnerText);
 			Assert.Equal("&lt;p&gt;Design &amp; build &lt;b&gt;services&lt;/b&gt;.&lt;/p&gt;", root["description"].InnerText);
 			string listing = Site.Get("/drabe/Templates/InternalChannelScript.aspx?channel=/Channels/DrabeRen/JobPostings/");
-			Assert.Contains(">Senior Engineer (R&D)</a>", listing);
+			Assert.Contains(">Senior Engineer (R&amp;D)</a>", listing);
 			Assert.DoesNotContain("old copy", listing);
 		}
 
@@ -105,8 +105,8 @@ namespace Tests
 			Click("/drabe/Templates/PressRelease.aspx?posting=/Channels/TelneLix/News/Results&mode=PresentationUnpublished", "ApproveAction1");
 			Click("/drabe/Templates/PressReleaseDoc.aspx?posting=/Channels/TelneLix/News/AnnualReport&mode=PresentationUnpublished", "ApproveAction1");
 			string listing = Site.Get("/drabe/Templates/InternalChannelScript.aspx?channel=/Channels/DrabeRen/News/");
-			Assert.Contains("PressRelease.aspx?posting=%2fChannels%2fDrabeRen%2fNews%2fResults>Quarterly Results</a>", listing);
-			Assert.Contains("PressReleaseDoc.aspx?posting=%2fChannels%2fDrabeRen%2fNews%2fAnnualReport>Annual Report</a>", listing);
+			Assert.Contains("PressRelease.aspx?posting=%2fChannels%2fDrabeRen%2fNews%2fResults\">Quarterly Results</a>", listing);
+			Assert.Contains("PressReleaseDoc.aspx?posting=%2fChannels%2fDrabeRen%2fNews%2fAnnualReport\">Annual Report</a>", listing);
 		}
 
 		[Fact]

@@ -17,6 +17,16 @@ namespace Tests
 			File.Copy(Path.Combine(root, "stubs/ContentManagement/content.xml"), Path.Combine(root, "run/content.xml"), true);
 		}
 
+		/// <summary>Sets the text of the node that the XPath finds in the served content.</summary>
+		public static void Edit(string xpath, string text)
+		{
+			string file = Path.Combine(Environment.GetEnvironmentVariable("REPO_ROOT"), "run/content.xml");
+			System.Xml.XmlDocument content = new System.Xml.XmlDocument();
+			content.Load(file);
+			content.SelectSingleNode(xpath).InnerText = text;
+			content.Save(file);
+		}
+
 		public static string Get(string url, string cookie = null)
 		{
 			using (WebClient client = new WebClient())
@@ -92,8 +102,13 @@ namespace Tests
 		[Fact]
 		public void IntranetChannelScriptListsChannelsAndPostings()
 		{
-			Assert.Contains("Channel: <a href=/drabe/Templates/InternalChannelScript.aspx?channel=%2fChannels%2fTelneLix%2fJobPostings%2f>Job Postings</a>", Site.Get("/drabe/Templates/InternalChannelScript.aspx?channel=/Channels/TelneLix/"));
-			Assert.Contains("Posting: <a href=/drabe/Templates/JobPosting.aspx?posting=%2fChannels%2fDrabeRen%2fJobPostings%2fSeniorEngineer>Senior Engineer (old copy)</a>", Site.Get("/drabe/Templates/InternalChannelScript.aspx?channel=/Channels/DrabeRen/JobPostings/"));
+			Assert.Contains("Channel: <a href=\"/drabe/Templates/InternalChannelScript.aspx?channel=%2fChannels%2fTelneLix%2fJobPostings%2f\">Job Postings</a>", Site.Get("/drabe/Templates/InternalChannelScript.aspx?channel=/Channels/TelneLix/"));
+			Assert.Contains("Posting: <a href=\"/drabe/Templates/JobPosting.aspx?posting=%2fChannels%2fDrabeRen%2fJobPostings%2fSeniorEngineer\">Senior Engineer (old copy)</a>", Site.Get("/drabe/Templates/InternalChannelScript.aspx?channel=/Channels/DrabeRen/JobPostings/"));
+			Site.Edit("//channel[@name='DrabeRen']/channel[@name='JobPostings']/@displayName", "Jobs <i>new</i> & open");
+			Site.Edit("//posting[@guid='{6F1C2A10-0004-4000-8000-000000000001}']/@displayName", "Engineer <b>now</b>");
+			string listing = Site.Get("/drabe/Templates/InternalChannelScript.aspx?channel=/Channels/DrabeRen/");
+			Assert.Contains("JobPostings%2f\">Jobs &lt;i&gt;new&lt;/i&gt; &amp; open</a>", listing);
+			Assert.Contains("SeniorEngineer&amp;CATID=1\">Engineer &lt;b&gt;now&lt;/b&gt;</a>", Site.Get("/drabe/Templates/InternalChannelScript.aspx?channel=/Channels/DrabeRen/JobPostings/&CATID=1"));
 		}
 
 		[Theory]
@@ -137,11 +152,7 @@ namespace Tests
 			Assert.Contains("<p>Own the build.</p>", page);
 
 			// Markup in a job detail is shown as text.
-			string file = Path.Combine(Environment.GetEnvironmentVariable("REPO_ROOT"), "run/content.xml");
-			System.Xml.XmlDocument content = new System.Xml.XmlDocument();
-			content.Load(file);
-			content.SelectSingleNode("//posting[@guid='{6F1C2A10-0004-4000-8000-000000000001}']/placeholder[@name='Job Details']").InnerText = "<jobDetails><Hours>&lt;i&gt;Full&lt;/i&gt; time &amp;amp; more</Hours></jobDetails>";
-			content.Save(file);
+			Site.Edit("//posting[@guid='{6F1C2A10-0004-4000-8000-000000000001}']/placeholder[@name='Job Details']", "<jobDetails><Hours>&lt;i&gt;Full&lt;/i&gt; time &amp;amp; more</Hours></jobDetails>");
 			Assert.Matches("Hours</td><td [^>]*>&lt;i&gt;Full&lt;/i&gt; time &amp; more</td>", Site.Get("/drabe/Templates/JobPosting.aspx?posting=/Channels/DrabeRen/JobPostings/SeniorEngineer"));
 		}
 

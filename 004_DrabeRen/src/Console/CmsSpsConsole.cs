@@ -148,6 +148,8 @@ namespace DrabeRen.Console
 
 		private string addCatIDToUrlReference(string urlToModify, string catIDToAdd)
 		{
+			if ((catIDToAdd == null) || catIDToAdd.Length == 0)
+				return urlToModify;
 			return appendQueryString(urlToModify, "CATID=" + HttpUtility.UrlEncode(catIDToAdd)); 
 		}
 

@@ -45,13 +45,13 @@ using Microsoft.ContentManagement.WebControls.Design;
 			foreach (Microsoft.ContentManagement.Publishing.Channel chnl in CmsHttpContext.Current.Channel.Channels)
 			{
 				channelListing.InnerHtml += "<tr><td>";
-				channelListing.InnerHtml += localizedChannelString + ": <a href=" + chnl.Url + ">" + chnl.DisplayName + "</a>";				
+				channelListing.InnerHtml += localizedChannelString + ": <a href=\"" + HttpUtility.HtmlAttributeEncode(chnl.Url) + "\">" + HttpUtility.HtmlEncode(chnl.DisplayName) + "</a>";				
 				channelListing.InnerHtml += "</td></tr>";
 			}
 			foreach (Microsoft.ContentManagement.Publishing.Posting post in CmsHttpContext.Current.Channel.Postings)
 			{
 				channelListing.InnerHtml += "<tr><td>";
-				channelListing.InnerHtml += localizedPostingString + ": <a href=" + post.Url + ">" + post.DisplayName + "</a>";
+				channelListing.InnerHtml += localizedPostingString + ": <a href=\"" + HttpUtility.HtmlAttributeEncode(post.Url) + "\">" + HttpUtility.HtmlEncode(post.DisplayName) + "</a>";
 				channelListing.InnerHtml += "</td></tr>";
 			}
 			channelListing.InnerHtml += "</table>";
