@@ -31,7 +31,7 @@ namespace Tests
 		public void TheConsoleAndThePageLinksCarryTheCatId()
 		{
 			string connector = Site.Get("/cms/Templates/ExternalNews.aspx?posting=/Channels/CmsSharePointConnector/External/CompanyNews&mode=PresentationUnpublished&CATID=a%26b");
-			Assert.Contains("mode=PresentationUnpublished&amp;CATID=a&amp;b\">CreateNewPageAction</a>", connector);
+			Assert.Contains("mode=PresentationUnpublished&amp;CATID=a%26b\">CreateNewPageAction</a>", connector);
 			Assert.Contains("%2fExternal%2fProducts%2f&amp;CATID=a%26b\"", connector);
 			string intranet = Site.Get(Unpublished + "&CATID=a%26b");
 			Assert.Contains("mode=AuthoringReedit&amp;CATID=a%26b\">SwitchToAuthoringReeditAction</a>", intranet);

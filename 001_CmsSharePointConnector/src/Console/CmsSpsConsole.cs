@@ -121,7 +121,9 @@ namespace CmsSharePointConnector.Console
 
 		private string addCatIDToUrlReference ( string urlToModify, string catIDToAdd )
 		{
-			return appendQueryString ( urlToModify, "CATID=" + catIDToAdd );
+			if (catIDToAdd == null || catIDToAdd.Length == 0)
+				return urlToModify;
+			return appendQueryString ( urlToModify, "CATID=" + HttpUtility.UrlEncode ( catIDToAdd ) );
 		}
 
 		private string appendQueryString ( string urlToAppendTo, string queryStringToAdd )
