@@ -257,9 +257,8 @@ namespace McmsSpsWebControlLibrary
 			if (checkPath == null)
 				checkPath = mCms.RootChannel;
 
-			// If the stop channel is never an ancestor of chChannel, the walk reaches the root and
-			// then passes its null Parent on.
-			if (chChannel == checkPath)
+			// If the stop channel is never an ancestor of chChannel, the walk stops at the root.
+			if (chChannel == checkPath || chChannel.Parent == null)
 			{
 				arBreadcrumbArray.Add(chChannel);
 				return arBreadcrumbArray;

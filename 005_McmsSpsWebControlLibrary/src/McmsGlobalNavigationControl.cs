@@ -116,8 +116,7 @@ namespace McmsSpsWebControlLibrary
 				if (cmsContext.RootChannel.Channels.Count > 0)
 				{
 					// Searches only three levels below the root, comparing both Name and
-					// DisplayName. Each break exits only its own loop, so a deeper match can be
-					// replaced by a later sibling's match.
+					// DisplayName. The first match found ends the search.
 					foreach(Channel ch in cmsContext.RootChannel.Channels)
 					{
 						if ((ch.Name.ToLower() == StartChannel.ToLower()) || (ch.DisplayName.ToLower() == StartChannel.ToLower()))
@@ -150,8 +149,12 @@ namespace McmsSpsWebControlLibrary
 										}
 									}
 								}
+								if (objBaseChannel != null)
+									break;
 							}
 						}
+						if (objBaseChannel != null)
+							break;
 					}
 				}
 			}

@@ -76,8 +76,8 @@ namespace McmsSpsWebControlLibrary
 		private string		var_CssClass;			
 		private string      var_HidePageName;
 		/// <summary>
-		/// Default start path. An empty value falls through to a search by name, and an unmatched
-		/// value falls back to the root channel.
+		/// Default start path. A value that is no channel's path is searched for by name or display
+		/// name, and an unmatched value falls back to the root channel.
 		/// </summary>
 		private string      var_StartChannel = "Channels";
 		private string      var_LinkTarget = "_self";
@@ -345,7 +345,7 @@ namespace McmsSpsWebControlLibrary
 			//---------------------------------------------------------------------
 			if (StartChannel.ToLower() == cntMcmsContext.RootChannel.Name.ToLower())
 				CurrentStartChannel = cntMcmsContext.RootChannel;
-			else if (StartChannel.Trim() == "")
+			else if (!(cntMcmsContext.Searches.GetByPath(StartChannel) is Channel))
 				FindStartChannel(cntMcmsContext.RootChannel.Channels);
 			else
 				CurrentStartChannel = cntMcmsContext.Searches.GetByPath(StartChannel) as Channel;
@@ -485,8 +485,8 @@ namespace McmsSpsWebControlLibrary
 				foreach (Posting subPosting in currentChannel.Postings)
 				{
 					// Postings named "default", in any case and with surrounding spaces ignored,
-					// are left out of the tree.
-					if (subPosting.Name.Trim().ToLower() != "default")
+					// and the hidden page are left out of the tree.
+					if (subPosting.Name.Trim().ToLower() != "default" && subPosting.Name != HiddenPage)
 					{
 						TreeNode subPostingNode = new TreeNode();
 						
@@ -527,9 +527,11 @@ namespace McmsSpsWebControlLibrary
 					else
 					{
 						// Recursion goes one level per child channel, so a very deep channel tree
-						// means a deep call stack.
+						// means a deep call stack. The first match found ends the search.
 						if (tempChannel.Channels.Count > 0)
 							FindStartChannel(tempChannel.Channels);
+						if (this.CurrentStartChannel != null)
+							break;
 					}
 				}
 			}			

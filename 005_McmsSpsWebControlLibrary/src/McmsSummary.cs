@@ -407,8 +407,8 @@ namespace McmsSpsWebControlLibrary
 			HtmlAnchor ancCurAnchor;
 			ArrayList arSummaryArray = new ArrayList();
 			Channel objChannel;
-			// Only null means "current channel". An empty string still goes to GetByPath.
-			if (SummaryChannel == null)
+			// Null or an empty string means "current channel".
+			if (SummaryChannel == null || SummaryChannel == "")
 				objChannel = cntMCMSContext.Channel;
 			else
 				objChannel = (Channel)cntMCMSContext.Searches.GetByPath(SummaryChannel);
@@ -454,10 +454,10 @@ namespace McmsSpsWebControlLibrary
 						HtmlPlaceholder hplTest;
 						try
 						{
-							// If the placeholder is missing under this cast or lookup, or is of
-							// another type, the table built so far is returned. Remaining postings
-							// are dropped, and this row has no excerpt cell.
-							hplTest = (HtmlPlaceholder)cpPosting.Placeholders[s_phName];
+							// A placeholder that is missing or of another type gives no excerpt. If
+							// the lookup throws, the table built so far is returned. Remaining
+							// postings are dropped, and this row has no excerpt cell.
+							hplTest = cpPosting.Placeholders[s_phName] as HtmlPlaceholder;
 						}
 						catch 
 						{
