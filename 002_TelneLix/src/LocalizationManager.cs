@@ -27,8 +27,7 @@ namespace TelneLix
 
             // Initialize culture for the current thread
             Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(m_currentLanguage);
-            // The cookie value goes straight to CreateSpecificCulture, so an unknown culture name
-            // throws here.
+            // GetLanguageCookie gives only a known culture name, so this does not throw.
             Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture(m_currentLanguage);
         }
 
@@ -129,11 +128,12 @@ namespace TelneLix
         {
             HttpContext context = HttpContext.Current;
             HttpCookie cookie = context.Request.Cookies[LANG_COOKIE_NAME];
-            if (cookie != null && cookie.Value != null)
+            if (cookie != null && cookie.Value != null && Array.Exists(CultureInfo.GetCultures(CultureTypes.AllCultures), culture => String.Compare(culture.Name, cookie.Value, true) == 0))
                 return cookie.Value;
             else
             {
-                // Without a cookie the default is written back, so later requests find one.
+                // Without a cookie, or with one that names no known culture, the default is written
+                // back, so later requests find one.
                 string language = "en-us";
                 SetLanguageCookie(language);
 
