@@ -43,6 +43,10 @@ namespace Tests
 			navigation.HiddenPage = "PressKit";
 			string html = Render(navigation, "/Channels/CmsSharePointConnector/External/CompanyNews");
 			Assert.Matches("^<div [^>]*><ul><li><a [^>]*>Products</a></li><li><a [^>]*>CompanyNews</a></li></ul></div>$", html);
+
+			navigation = new McmsNavigationControl();
+			navigation.StartChannel = "/Channels/TelneLix/JobPostings/";
+			Assert.Matches("<li><a [^>]*>SeniorEngineer</a></li>", Render(navigation, "/Channels/TelneLix/Cultures/en-us/Welcome"));
 		}
 
 		[Fact]

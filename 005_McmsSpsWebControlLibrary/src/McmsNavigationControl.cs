@@ -385,8 +385,8 @@ namespace McmsSpsWebControlLibrary
 			if ((CurrentStartChannel.Channels!=null) && (CurrentStartChannel.Channels.Count > 0))            
 			{
 				CreateTree(CurrentStartChannel, node);	
-				CreatePostings(CurrentStartChannel,node);					
 			}
+			CreatePostings(CurrentStartChannel,node);
 
 			node.Expandable = ExpandableValue.CheckOnce;
             
