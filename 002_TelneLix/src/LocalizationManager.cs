@@ -50,7 +50,7 @@ namespace TelneLix
 
         public void CheckForLocalizedPosting(string chosenLanguage)
         {
-            string postingPath = ((HierarchyItem)((CmsAspContext)CmsHttpContext.Current).Posting).Path;
+            string postingPath = CmsHttpContext.Current.Posting.Path;
             // The match ignores case, but ix > 0 means a path that begins with the culture folder
             // is never redirected. The language is read as the segment after the folder, so
             // "/x/TelneLix/Cultures/fr-fr/page" yields "fr-fr".
@@ -68,7 +68,7 @@ namespace TelneLix
                     string alternateLanguagePosting = postingPath.Substring(0, start) + chosenLanguage + postingPath.Substring(stop);
                     // The redirect happens only when a posting exists at the swapped path.
                     // Otherwise the request stays on the page it asked for.
-                    ChannelItem alternatePosting = ((CmsContext)CmsHttpContext.Current).Searches.GetByUrl(alternateLanguagePosting);
+                    ChannelItem alternatePosting = CmsHttpContext.Current.Searches.GetByUrl(alternateLanguagePosting);
                     if (alternatePosting != null)
                     {
                         // The posting exists in the preferred language; redirect to that posting

@@ -77,7 +77,7 @@ namespace CmsSharePointConnector.Console
 			string catIDFromQueryString = HttpContext.Current.Request.QueryString[catIDQParam];
 			if (catIDFromQueryString != null && catIDFromQueryString.Length > 0) 
 			{
-				((CmsHttpContext)CmsHttpContext.Current).PropagateParameter ( catIDQParam, catIDFromQueryString );
+				CmsHttpContext.Current.PropagateParameter ( catIDQParam, catIDFromQueryString );
 				HttpContext.Current.Trace.Write ( "Propagating CATID =" + catIDFromQueryString );
 			}
 		}
@@ -86,7 +86,7 @@ namespace CmsSharePointConnector.Console
 		{
 			HttpContext.Current.Trace.Write ( "Page_Load handler" );
 
-			string catID = HttpContext.Current.Request.QueryString["CATID"];
+			string catID = HttpContext.Current.Request.QueryString[catIDQParam];
 
 			HttpContext.Current.Trace.Write (
 				"Adding CATID=" + catID + " to " + AuthoringReeditSaveAndExitAction1.GetType().Name );

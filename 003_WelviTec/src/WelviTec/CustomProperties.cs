@@ -332,12 +332,12 @@ namespace WelviTec
             XmlNodeList existingElements = xmlStore.GetElementsByTagName(key);
             if (existingElements.Count <= 0)
             {
-                return ((ChannelItem)CmsHttpContext.Current.Posting).CustomProperties[propName].Value;
+                return CmsHttpContext.Current.Posting.CustomProperties[propName].Value;
             }
             XmlElement thisPropElement = existingElements[0] as XmlElement;
             if (thisPropElement == null)
             {
-                return ((ChannelItem)CmsHttpContext.Current.Posting).CustomProperties[propName].Value;
+                return CmsHttpContext.Current.Posting.CustomProperties[propName].Value;
             }
             return HttpUtility.HtmlDecode(thisPropElement.InnerText);
         }

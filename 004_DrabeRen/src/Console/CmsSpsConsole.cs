@@ -107,7 +107,7 @@ namespace DrabeRen.Console
 			string rawCatID = HttpContext.Current.Request.QueryString[catIDQParam];
 			if ((rawCatID != null) && rawCatID.Length > 0)
 			{
-				((Microsoft.ContentManagement.Publishing.CmsContext)Microsoft.ContentManagement.Publishing.CmsHttpContext.Current).PropagateParameter(catIDQParam, rawCatID);
+				CmsHttpContext.Current.PropagateParameter(catIDQParam, rawCatID);
 				HttpContext.Current.Trace.Write("Propagating CATID =" + rawCatID);
 			}
 		}
