@@ -191,13 +191,13 @@ namespace McmsSpsWebControlLibrary
 			{
 				foreach (Channel ch in objBaseChannel.Channels)
 				{
-					Channel ch1 = cmsContext.Channel;
+					Channel currentChannel = cmsContext.Channel;
 
 					ancContent = new System.Web.UI.HtmlControls.HtmlAnchor();
 
 					// A sub-channel is highlighted when it is the current channel or its direct
 					// parent; deeper pages below a sub-channel get no highlight.
-					if ((ch == ch1.Parent) || (ch == ch1))
+					if ((ch == currentChannel.Parent) || (ch == currentChannel))
 						ancContent.InnerHtml = "<span class=selectedTopChannel>" + HttpUtility.HtmlEncode(ch.DisplayName) + "</span>";
 					else
 						ancContent.InnerHtml = "<span class=nonselectedTopChannel>" + HttpUtility.HtmlEncode(ch.DisplayName) + "</span>";

@@ -392,9 +392,9 @@ namespace McmsSpsWebControlLibrary
             
 			// Copies are added to this.Nodes so the temporary container can be removed without
 			// taking its children with it.
-			foreach(TreeNode channel in node.Nodes)
+			foreach(TreeNode childNode in node.Nodes)
 			{
-				this.Nodes.Add((TreeNode)((TreeNode)channel).Clone());
+				this.Nodes.Add((TreeNode)childNode.Clone());
 			}
 
 			node.Remove();

@@ -448,7 +448,7 @@ namespace McmsSpsWebControlLibrary
 					tclCurCell = new TableCell();
 
 					//Place holder attention block
-                    string s_phName = McmsPhName.ToString();					
+                    string s_phName = McmsPhName;					
 					if (s_phName.Length>0)
 					{						
 						HtmlPlaceholder hplTest;

@@ -21,9 +21,9 @@ namespace CmsSharePointConnector.Templates
 				channelListing.InnerHtml += "<tr><td>" + this.localizedChannelString + ": <a href=\"" + HttpUtility.HtmlAttributeEncode(ch.Url) + "\">" + HttpUtility.HtmlEncode(ch.DisplayName) + "</a>" + "</td></tr>";
 			}
 
-			foreach (Posting ch in CmsHttpContext.Current.Channel.Postings)
+			foreach (Posting posting in CmsHttpContext.Current.Channel.Postings)
 			{
-				channelListing.InnerHtml += "<tr><td>" + this.localizedPostingString + ": <a href=\"" + HttpUtility.HtmlAttributeEncode(ch.Url) + "\">" + HttpUtility.HtmlEncode(ch.DisplayName) + "</a>" + "</td></tr>";
+				channelListing.InnerHtml += "<tr><td>" + this.localizedPostingString + ": <a href=\"" + HttpUtility.HtmlAttributeEncode(posting.Url) + "\">" + HttpUtility.HtmlEncode(posting.DisplayName) + "</a>" + "</td></tr>";
 			}
 
 			channelListing.InnerHtml += "</table>";
