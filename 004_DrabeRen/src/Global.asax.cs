@@ -180,7 +180,7 @@ namespace DrabeRen
 		}
 
 		/// <summary>
-		/// Occurs after a Property object on the PostingQueryStringParameters 
+		/// Occurs after a Property object on the CustomProperties 
 		/// collection for a posting has been modified. 
 		/// Set the AllowOverwrite property on the Property object to change whether 
 		/// the value being set will overwrite the existing value.
@@ -191,7 +191,7 @@ namespace DrabeRen
 		}
 
 		/// <summary>
-		/// Occurs before a Property object on the PostingQueryStringParameters collection 
+		/// Occurs before a Property object on the CustomProperties collection 
 		/// for a posting is modified.
 		/// </summary>
 		protected void CmsPosting_CustomPropertyChanging(Object sender, PropertyChangingEventArgs e)
